@@ -168,6 +168,10 @@ public class GameTests
         Assert.Single(green.gameObject.GetComponents<SpringJoint>());
         Click(0, "RedMesh");
         Assert.Empty(green.gameObject.GetComponents<SpringJoint>());
+        Assert.Equal(20, green.forceMultiplier);
+        Click(0, "GreenMesh");
+        Click(1, "BlueMesh");
+        Assert.Single(green.gameObject.GetComponents<SpringJoint>());
     }
 
     [Fact]

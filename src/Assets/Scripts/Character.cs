@@ -142,6 +142,12 @@ public class Character : MonoBehaviour
         {
             Destroy(springJoint);
         }
+
+        foreach (Character character in snappedTo)
+        {
+            forceMultiplier /= 2f;
+        }
+        snappedTo.Clear();
     }
 
     public void UpdateCharacter()
