@@ -16,7 +16,7 @@ public class Block : MonoBehaviour
         if (meshRenderer)
         {
             Material newMaterial = new Material(Shader.Find("Transparent/Diffuse"));
-            newMaterial.color = new Color(r / 255.0f, g / 255.0f, b / 255.0f, alpha); ;
+            newMaterial.color = new Color(r / 255.0f, g / 255.0f, b / 255.0f, alpha);
             meshRenderer.material = newMaterial;
         }
     }
