@@ -108,7 +108,7 @@ public class Character : MonoBehaviour
                     GameObject meshRed = GameObject.Find("RedMesh");
                     if (meshRed)
                     {
-                        sign.gameObject.transform.parent = (meshRed.transform);
+                        sign.gameObject.transform.parent = meshRed.transform;
                         sign.gameObject.transform.localPosition = new Vector3(0f, 3f, 0f);
                     }
                     break;
@@ -117,7 +117,7 @@ public class Character : MonoBehaviour
                     GameObject meshGreen = GameObject.Find("GreenMesh");
                     if (meshGreen)
                     {
-                        sign.gameObject.transform.parent = (meshGreen.transform);
+                        sign.gameObject.transform.parent = meshGreen.transform;
                         sign.gameObject.transform.localPosition = new Vector3(0f, 4f, 0f);
                     }
                     break;
@@ -126,7 +126,7 @@ public class Character : MonoBehaviour
                     GameObject meshBlue = GameObject.Find("BlueMesh");
                     if (meshBlue)
                     {
-                        sign.gameObject.transform.parent = (meshBlue.transform);
+                        sign.gameObject.transform.parent = meshBlue.transform;
                         sign.gameObject.transform.localPosition = new Vector3(0f, 2f, 0f);
                     }
                     break;
